@@ -198,7 +198,7 @@ public abstract class HudCanvas : HudBase {
 	public void OnSelfDestructClick() {
         rocket.Explode();
 		// Each self-destruct reports the achievement.
-		global.Social.ReportAchievement("YOUR_ACHIEVEMENT_ID");
+		global.Social.ReportAchievement(Soc.AchievementSelfDestrucion);
     }
 
 

@@ -133,7 +133,7 @@ public class HudMainMenu : HudBase {
 	public void OnClickGoogleGames() {
 		// An unsigned user is sent to sign-in; the leaderboard opens on a later press.
 		if (global.Social.IsAuthenticated) {
-			global.Social.ShowLeaderboard("YOUR_LEADERBOARD_ID");
+			global.Social.ShowLeaderboard(Soc.LeaderboardSurvival);
 		} else {
 			global.Social.Init();
 		}

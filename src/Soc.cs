@@ -49,7 +49,11 @@ public class Soc : MonoBehaviour
 	{
 		if (social == null)
 		{
+#if UNITY_IPHONE
+			social = gameObject.AddComponent<SocGameCenter>();
+#else
 			social = gameObject.AddComponent<SocGPGS>();
+#endif
 		}
 
 		if (leaderboards != null) social.LeaderboardsIds = leaderboards;
