@@ -57,8 +57,8 @@ namespace GooglePlayGames
 namespace GooglePlayGames.BasicApi
 {
     public enum LeaderboardStart { TopScores, PlayerCentered }
-    public enum LeaderboardCollection { Public, Social }
-    public enum LeaderboardTimeSpan { Daily, Weekly, AllTime }
+    public enum LeaderboardCollection { Public }
+    public enum LeaderboardTimeSpan { AllTime }
 
     public class PlayGamesClientConfiguration
     {

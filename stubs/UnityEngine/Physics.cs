@@ -62,14 +62,11 @@ namespace UnityEngine
             this.collider = collider;
             contacts = new[] { new ContactPoint { point = point } };
         }
-
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
     }
 
@@ -110,7 +107,7 @@ namespace UnityEngine
                 if (disc < 0) continue;
                 float t = -b - (float)System.Math.Sqrt(disc);
                 if (t < 0 || t > maxDistance || (found && t >= hitInfo.distance)) continue;
-                hitInfo = new RaycastHit { collider = c, point = origin + d * t, distance = t };
+                hitInfo = new RaycastHit { collider = c, distance = t };
                 found = true;
             }
             return found;
