@@ -76,11 +76,7 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
 
-        public T GetComponent<T>()
-        {
-            foreach (Component c in components) if (c is T found && !c.destroyed) return found;
-            return default(T);
-        }
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         public T GetComponentInChildren<T>()
         {

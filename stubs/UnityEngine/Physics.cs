@@ -35,9 +35,9 @@ namespace UnityEngine
         {
             get
             {
-                for (Transform t = transform; t != null; t = t.parent)
-                    if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>();
-                return null;
+                Rigidbody body = null;
+                for (Transform t = transform; t != null && body == null; t = t.parent) body = t.GetComponent<Rigidbody>();
+                return body;
             }
         }
     }
@@ -118,20 +118,20 @@ namespace UnityEngine
         {
             foreach (Rigidbody body in Host.Components<Rigidbody>()) body.Step(dt);
             List<SphereCollider> colliders = Host.Components<SphereCollider>().Where(c => c.enabled).OrderBy(c => c.id).ToList();
+            Dictionary<SphereCollider, Rigidbody> bodies = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
             HashSet<(SphereCollider, SphereCollider)> now = new HashSet<(SphereCollider, SphereCollider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     SphereCollider a = colliders[i], b = colliders[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if (ra == rb || Vector3.Distance(a.transform.position, b.transform.position) > a.radius + b.radius) continue;
+                    if (bodies[a] == bodies[b] || Vector3.Distance(a.transform.position, b.transform.position) > a.radius + b.radius) continue;
                     now.Add((a, b));
                     if (!touching.Contains((a, b))) Contact(a, b, "Enter");
                 }
             }
             foreach ((SphereCollider a, SphereCollider b) in touching)
-                if (!now.Contains((a, b)) && colliders.Contains(a) && colliders.Contains(b)) Contact(a, b, "Exit");
+                if (!now.Contains((a, b)) && bodies.ContainsKey(a) && bodies.ContainsKey(b)) Contact(a, b, "Exit");
             touching = now;
         }
 
