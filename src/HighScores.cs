@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Builds a scene list of up to ten rank entries from parsed leaderboard rows.
@@ -18,7 +19,7 @@ public class HighScores : MonoBehaviour {
             string name = string.IsNullOrEmpty((string) entry["name"]) ? "Anonymous" : ((string) entry["name"]);
             // Rows must carry string "name", "time" and "platform" values; a missing or
             // non-numeric one throws.
-            float time = float.Parse((string) entry["time"]);
+            float time = float.Parse((string) entry["time"], CultureInfo.InvariantCulture);
             int platform = int.Parse((string) entry["platform"]);
             GameObject obj = CreateHighScoreEntry((time != lastTime) ? from + i : userRank, name, time, platform);
             obj.transform.parent = go.transform;

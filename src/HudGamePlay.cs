@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.IO;
 
 
@@ -32,11 +33,19 @@ public class HudGamePlay : HudCanvas {
 			.SetEventAction("Share (Mission)"));
 
 		// The screenshot is written asynchronously, later in the frame, to the persistent data
-		// path, so the share may run before the file exists.
+		// path: the old one is removed and the share waits for the new file.
+		string path = Path.Combine(Application.persistentDataPath, "RocketCraze3D.png");
+		File.Delete(path);
 		Application.CaptureScreenshot("RocketCraze3D.png");
+		StartCoroutine(ShareWhenWritten(path));
+	}
 
+	private IEnumerator ShareWhenWritten(string path) {
+		while (!File.Exists(path)) {
+			yield return null;
+		}
 		global.Utils.ShareImage("Play ROCKET CRAZE 3D",
 			string.Format("Download and play ROCKET CRAZE 3D from #sollerex at: {0}", Global.StoreLink),
-			Path.Combine(Application.persistentDataPath, "RocketCraze3D.png"), "png");
+			path, "png");
 	}
 }

@@ -19,8 +19,11 @@ public class HudMoonLanding : HudBase {
         // Find variables.
         global = GameObject.Find("/Global").GetComponent<Global>();
         
-        // Seeding selected avoids a click sound for the focus the scene starts with.
+        // Seeding selected avoids a click sound for the focus the scene starts with; its Selected flag is still set.
         selected = EventSystem.current.currentSelectedGameObject;
+        if(selected != null && selected.GetComponent<Animator>() != null) {
+            selected.GetComponent<Animator>().SetBool("Selected", true);
+        }
     }
     
     

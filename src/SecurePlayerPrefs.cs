@@ -186,6 +186,7 @@ public static class SecurePlayerPrefs
 		string saveKey = GenerateMD5(key);
 		string securedInformation = desEncryption.Encrypt(value.ToString(), password);
 		PlayerPrefs.SetString(saveKey, securedInformation);
+		isSaved = false;
 	}
 
 	/// <summary>

@@ -8,6 +8,7 @@ public class SocBase : MonoBehaviour
 {
     private string[] leaderboardIds;
     private Dictionary<string, ILeaderboard> userScore;
+    private int scoreQueriesAnswered;
     private Dictionary<string, bool> achievementCompleted;
     private IAchievement[] achievements;
     private List<IAchievementDescription> achievementsDescriptions;
@@ -44,9 +45,8 @@ public class SocBase : MonoBehaviour
         if (!failedToAuthenticate)
         {
             LoadPlayerScores();
-            // Only successful score loads are added, so one failed leaderboard keeps this loop
-            // polling forever.
-            while (userScore.Count != leaderboardIds.Length)
+            // Waits for every score query to answer, failed ones included.
+            while (scoreQueriesAnswered != leaderboardIds.Length)
                 yield return new WaitForSeconds(1);
         }
 
@@ -129,6 +129,7 @@ public class SocBase : MonoBehaviour
     private void LoadPlayerScores()
     {
         userScore = new Dictionary<string, ILeaderboard>();
+        scoreQueriesAnswered = 0;
         foreach (string leaderboardId in leaderboardIds)
         {
             ILeaderboard queryScore = Social.CreateLeaderboard();
@@ -138,6 +139,7 @@ public class SocBase : MonoBehaviour
             {
                 if (success)
                     userScore.Add(queryScore.id, queryScore);
+                scoreQueriesAnswered++;
             });
         }
     }
@@ -146,7 +148,8 @@ public class SocBase : MonoBehaviour
     #region Public
     public IAchievement GetAchievement(string achievementId)
     {
-        // Throws if achievements have not loaded yet, since the array is still null.
+        // Nothing is found before achievements have loaded.
+        if (achievements == null) return null;
         foreach (var achievement in achievements)
         {
             if (string.Equals(achievementId, achievement.id))
@@ -157,13 +160,13 @@ public class SocBase : MonoBehaviour
 
     public bool IsAchievementCompleted(string achievementId)
     {
-        // Unknown ids count as not completed.
-        return achievementCompleted.ContainsKey(achievementId) && achievementCompleted[achievementId];
+        // Unknown ids, and all ids before achievements have loaded, count as not completed.
+        return achievementCompleted != null && achievementCompleted.ContainsKey(achievementId) && achievementCompleted[achievementId];
     }
 
     public void ReportAchievement(string achievementId)
     {
-        if (!IsAuthenticated) return;
+        if (!IsAuthenticated || achievementCompleted == null) return;
         // Ids the platform did not list are tracked from here on, so later calls can see them once
         // completed.
         if (!achievementCompleted.ContainsKey(achievementId)) achievementCompleted.Add(achievementId, false);
@@ -204,7 +207,7 @@ public class SocBase : MonoBehaviour
     /// </summary>
     public virtual bool GetPlayerScore(string leaderboardId, ref long score)
     {
-        if (userScore.ContainsKey(leaderboardId))
+        if (userScore != null && userScore.ContainsKey(leaderboardId))
         {
             score = userScore[leaderboardId].localUserScore.value;
             return true;

@@ -66,8 +66,9 @@ public class SocGPGS : SocBase
                     Soc.LeaderboardEntry playerEntry;
                     playerEntry = new Soc.LeaderboardEntry();
                     playerEntry.userId = score.userID;
-                    // FindUser returns null when a profile is missing, which would throw here.
-                    playerEntry.name = FindUser(users, score.userID).userName;
+                    // FindUser returns null when a profile is missing; the name is then left null.
+                    IUserProfile user = FindUser(users, score.userID);
+                    playerEntry.name = user != null ? user.userName : null;
                     playerEntry.score = score.value;
                     playerEntry.rank = score.rank;
                     entries.Add(playerEntry);
@@ -128,15 +129,14 @@ public class SocGPGS : SocBase
 
     public override bool GetPlayerScore(string leaderboardId, ref long score)
     {
-        // Prefers the score loaded at startup, then falls back to the player's entry from the
-        // latest leaderboard page.
-        if ((base.GetPlayerScore(leaderboardId, ref score)) == true) return true;
+        // Prefers the player's entry from the latest leaderboard page, then falls back to the
+        // score loaded at startup.
         bool connected = playerData.ContainsKey(leaderboardId);
         if (connected)
         {
             score = playerData[leaderboardId].score;
         }
-        return connected;
+        return connected || base.GetPlayerScore(leaderboardId, ref score);
     }
 
     public override bool GetPlayerRank(string leaderboardId, ref int rank)

@@ -13,12 +13,12 @@ public class TwoValuesCurved : TwoValues
     }
 
     /// <summary>
-    /// Passing no curve leaves curve null, and GetValueAt would then throw.
+    /// Passing no curve takes the linear one, as the parameterless constructor does.
     /// </summary>
     public TwoValuesCurved(float first, float second, AnimationCurve curve = null)
         : base(first, second)
     {
-        this.curve = curve;
+        this.curve = curve != null ? curve : AnimationCurve.Linear(0, 0, 1, 1);
     }
 
     /// <summary>

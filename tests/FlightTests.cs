@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -137,7 +138,16 @@ public class FlightTests : SceneTest {
 		List<IDictionary> rows = Enumerable.Range(0, 12).Select(i => (IDictionary) new Dictionary<string, string> {
 			{ "name", i == 1 ? "" : "P" + i }, { "time", i < 2 ? "83.5" : (90 + i).ToString() }, { "platform", i == 0 ? "2" : "1" }
 		}).ToList();
-		Transform list = HighScores.CreateList(1, rows, 1).transform;
+		CultureInfo before = CultureInfo.CurrentCulture, comma = (CultureInfo) CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		Transform list;
+		try {
+			list = HighScores.CreateList(1, rows, 1).transform;
+		} finally {
+			CultureInfo.CurrentCulture = before;
+		}
 
 		Assert.Equal(10, list.childCount);
 		string[] ranks = list.Cast<Transform>().Select(e => e.FindChild("No").GetComponent<tk2dTextMesh>().text).ToArray();

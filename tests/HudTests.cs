@@ -116,6 +116,8 @@ public class HudTests : SceneTest {
 			File.Delete(file);
 		}
 		Flight().OnTweetClick();
+		Assert.Empty(AndroidDevice.startedActivities);
+		Scenes.Run(2);
 
 		Assert.Equal("Share (Mission)", Global.Analytics.events.Last().GetEventAction());
 		AndroidJavaObject intent = AndroidDevice.startedActivities.Single();

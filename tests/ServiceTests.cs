@@ -61,6 +61,7 @@ public class ServiceTests : SceneTest {
 
 	[Fact]
 	public void SocialStartup_ActivatesPlayGamesSignsInAndLoadsScores() {
+		Local.Service.SetScore(Board, "cy", null, 200);
 		Soc soc = StartSocial(true);
 		Assert.IsType<PlayGamesPlatform>(Social.Active);
 		Assert.True(soc.IsAuthenticated);
@@ -70,7 +71,7 @@ public class ServiceTests : SceneTest {
 		long score = 0;
 		Assert.True(soc.GetPlayerScore(Board, ref score));
 		Assert.Equal(100, score);
-		Assert.Equal(3, soc.GetLeaderboard(Board).Data.Count);
+		Assert.Equal(new[] { "Ann", "Bo", null, "Player" }, soc.GetLeaderboard(Board).Data.Select(e => e.name));
 	}
 
 	[Fact]
@@ -80,6 +81,15 @@ public class ServiceTests : SceneTest {
 		Assert.False(soc.IsAuthenticated);
 		Assert.False(initialized);
 		Assert.Null(updated);
+	}
+
+	[Fact]
+	public void SocialStartup_ReportsAFailedScoreQuery() {
+		Local.Service.scoreQueriesFail = true;
+		Soc soc = StartSocial(true);
+		Assert.True(soc.IsAuthenticated);
+		Assert.False(initialized);
+		Assert.Equal(Board, updated);
 	}
 
 	[Fact]
@@ -125,6 +135,7 @@ public class ServiceTests : SceneTest {
 
 		TwoValuesCurved curved = new TwoValuesCurved { min = 10, max = 20 };
 		Assert.Equal(15, curved.GetValueAt(0.5f));
+		Assert.Equal(15, new TwoValuesCurved(10, 20).GetValueAt(0.5f));
 		curved.curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 2));
 		Assert.Equal(30, curved.GetValueAt(1));
 	}

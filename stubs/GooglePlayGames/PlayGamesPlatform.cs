@@ -37,11 +37,11 @@ namespace GooglePlayGames
         public void ShowLeaderboardUI() { service.ShowLeaderboardUI(); }
         public void ShowLeaderboardUI(string leaderboardId) { service.Show("leaderboard " + leaderboardId); }
 
-        /// <summary>A page of up to rowCount scores ranked by best score, centred on the player when asked; invalid when signed out.</summary>
+        /// <summary>A page of up to rowCount scores ranked by best score, centred on the player when asked; invalid when signed out or queries fail.</summary>
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection,
             LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
         {
-            if (!service.localUser.authenticated)
+            if (!service.localUser.authenticated || service.scoreQueriesFail)
             {
                 callback(new LeaderboardScoreData(false, new IScore[0], 0));
                 return;

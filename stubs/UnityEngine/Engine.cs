@@ -189,10 +189,10 @@ namespace UnityEngine
             Debug.Log("Application quit");
         }
 
-        /// <summary>Writes a blank placeholder image: nothing is rendered here.</summary>
+        /// <summary>Writes a blank placeholder image at the end of the frame, as Unity does: nothing is rendered here.</summary>
         public static void CaptureScreenshot(string filename)
         {
-            File.WriteAllBytes(Path.Combine(persistentDataPath, filename), blankPng);
+            Host.AtEndOfFrame(() => File.WriteAllBytes(Path.Combine(persistentDataPath, filename), blankPng));
             Debug.Log("Screenshot: " + filename);
         }
 

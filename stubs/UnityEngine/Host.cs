@@ -17,6 +17,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         private static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
         private static readonly List<Routine> routines = new List<Routine>();
+        private static readonly List<Action> endOfFrame = new List<Action>();
 
         private class Routine
         {
@@ -28,7 +29,7 @@ namespace UnityEngine
         /// <summary>Registers the code that builds a level, as Unity's build settings list scenes.</summary>
         public static void AddLevel(string name, Action build) { levels[name] = build; }
 
-        /// <summary>Runs one frame: Start, FixedUpdate, physics, Update, coroutines, animators, LateUpdate.</summary>
+        /// <summary>Runs one frame: Start, FixedUpdate, physics, Update, coroutines, animators, LateUpdate, end of frame.</summary>
         public static void RunFrame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
@@ -52,6 +53,8 @@ namespace UnityEngine
             }
             foreach (Animator animator in Components<Animator>()) animator.Step();
             Broadcast(behaviours, "LateUpdate");
+            foreach (Action action in endOfFrame.ToList()) action();
+            endOfFrame.Clear();
             Input.EndFrame();
         }
 
@@ -67,6 +70,7 @@ namespace UnityEngine
             foreach (GameObject go in roots.ToList()) Destroy(go);
             roots.Clear();
             routines.Clear();
+            endOfFrame.Clear();
             Time.time = Time.deltaTime = 0;
             Input.Reset();
             PlayerPrefs.DeleteAll();
@@ -79,6 +83,8 @@ namespace UnityEngine
             PlayGamesPlatform.Instance = null;
             AndroidDevice.Reset();
         }
+
+        internal static void AtEndOfFrame(Action action) { endOfFrame.Add(action); }
 
         internal static void LoadLevel(string name)
         {

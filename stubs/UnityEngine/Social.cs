@@ -134,21 +134,24 @@ namespace UnityEngine.SocialPlatforms
 
         public void LoadScores(Action<bool> callback)
         {
-            if (service.localUser.authenticated)
+            bool loaded = service.localUser.authenticated && !service.scoreQueriesFail;
+            if (loaded)
                 localUserScore = service.Ranking(id).FirstOrDefault(s => s.userID == service.localUser.id) ?? new Score { userID = service.localUser.id };
-            callback(service.localUser.authenticated);
+            callback(loaded);
         }
     }
 
     /// <summary>
     /// The in-memory games service: the host defines achievements (DefineAchievement) and other players' scores
-    /// (SetScore), and may make sign-in fail; reports and the UI shown are recorded.
+    /// (SetScore; with no user name the player has no profile), and may make sign-in or score queries fail; reports
+    /// and the UI shown are recorded.
     /// </summary>
     public class Local : ISocialPlatform
     {
         public static Local Service { get; internal set; } = new Local();
 
         public bool signInFails;
+        public bool scoreQueriesFail;
         public readonly List<string> reports = new List<string>();
         public readonly List<string> shown = new List<string>();
         private readonly LocalUser user;
@@ -175,7 +178,7 @@ namespace UnityEngine.SocialPlatforms
 
         public void SetScore(string board, string userID, string userName, long score)
         {
-            names[userID] = userName;
+            if (userName != null) names[userID] = userName;
             if (!best.ContainsKey(board)) best[board] = new Dictionary<string, long>();
             long previous;
             if (!best[board].TryGetValue(userID, out previous) || score > previous) best[board][userID] = score;
