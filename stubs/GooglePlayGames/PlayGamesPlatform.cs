@@ -41,7 +41,7 @@ namespace GooglePlayGames
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection,
             LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
         {
-            if (!service.localUser.authenticated || service.scoreQueriesFail)
+            if (!service.ScoresLoad)
             {
                 callback(new LeaderboardScoreData(false, new IScore[0], 0));
                 return;

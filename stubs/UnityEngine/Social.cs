@@ -134,7 +134,7 @@ namespace UnityEngine.SocialPlatforms
 
         public void LoadScores(Action<bool> callback)
         {
-            bool loaded = service.localUser.authenticated && !service.scoreQueriesFail;
+            bool loaded = service.ScoresLoad;
             if (loaded)
                 localUserScore = service.Ranking(id).FirstOrDefault(s => s.userID == service.localUser.id) ?? new Score { userID = service.localUser.id };
             callback(loaded);
@@ -167,6 +167,9 @@ namespace UnityEngine.SocialPlatforms
         }
 
         public ILocalUser localUser { get { return user; } }
+
+        /// <summary>Score queries answer only a signed-in user, and not while the host makes them fail.</summary>
+        internal bool ScoresLoad { get { return user.authenticated && !scoreQueriesFail; } }
 
         public void DefineAchievement(string id, string description, int points)
         {
