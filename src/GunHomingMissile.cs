@@ -122,7 +122,7 @@ public class GunHomingMissile : GunBulletBase {
         }
 
         // Spawn smoke
-        float particleAmt = Random.Range(4, 6);
+        int particleAmt = Random.Range(4, 6);
         for (int i = 0; i < particleAmt; ++i) {
             // Int Random.Range excludes the upper bound, giving "Smoke000" or "Smoke001"; a null
             // fetch, such as an empty pool, is skipped.

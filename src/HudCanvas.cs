@@ -217,8 +217,7 @@ public abstract class HudCanvas : HudBase {
     public float Ammo {
         set {
             // Truncates toward zero: 12.9 shows as 12.
-            int val = (int) value;
-            ammo.GetComponentInChildren<Text>().text = val.ToString();
+            ammo.GetComponentInChildren<Text>().text = ((int) value).ToString();
         }
     }
 

@@ -95,8 +95,7 @@ public class HudMainMenu : HudBase {
 		global.Analytics.LogEvent(new EventHitBuilder()
 			.SetEventCategory("Button Pressed")
 			.SetEventAction("Sollerex"));
-        string url = "https://play.google.com/store/apps/dev?id=1234567890123456789";
-        Application.OpenURL(url);
+        Application.OpenURL("https://play.google.com/store/apps/dev?id=1234567890123456789");
     }
 
 

@@ -328,8 +328,7 @@ public static class SecurePlayerPrefs
 	public static bool HasKey(string key)
 	{
 		string saveKey = GenerateMD5(key);
-		bool containsKey = PlayerPrefs.HasKey(saveKey);
-		return containsKey;
+		return PlayerPrefs.HasKey(saveKey);
 	}
 
 	private static string GenerateMD5(string text)

@@ -23,7 +23,7 @@ public class SocGPGS : SocBase
         playerData = new Dictionary<string, Soc.LeaderboardEntry>();
         leaderboardUpdateInProgress = new List<string>();
         if (callbackOnStartup == null)
-            callbackOnStartup = new Action(ActivatePlayGames);
+            callbackOnStartup = ActivatePlayGames;
     }
 
     private void ActivatePlayGames()
@@ -63,8 +63,7 @@ public class SocGPGS : SocBase
                 List<Soc.LeaderboardEntry> entries = new List<Soc.LeaderboardEntry>();
                 foreach (IScore score in data.Scores)
                 {
-                    Soc.LeaderboardEntry playerEntry;
-                    playerEntry = new Soc.LeaderboardEntry();
+                    Soc.LeaderboardEntry playerEntry = new Soc.LeaderboardEntry();
                     playerEntry.userId = score.userID;
                     // FindUser returns null when a profile is missing; the name is then left null.
                     IUserProfile user = FindUser(users, score.userID);
