@@ -21,9 +21,9 @@ public class GunTargetingRaycast : GunTargetingBase {
 	/// </summary>
 	public override bool Aimed() {
 		// Perform raycast.
-		int ignoreMask = LayerMask.NameToLayer("RocketItemCollider");
+		int targetLayer = LayerMask.NameToLayer("RocketItemCollider");
 		RaycastHit hit;
-		bool foundTarget = Physics.Raycast(tSpawnPoint.position, tSpawnPoint.forward, out hit, shootingRange, 1 << ignoreMask);
+		bool foundTarget = Physics.Raycast(tSpawnPoint.position, tSpawnPoint.forward, out hit, shootingRange, 1 << targetLayer);
 		if (foundTarget) {
 			lastTarget = hit.collider;
 		}

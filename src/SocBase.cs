@@ -101,8 +101,8 @@ public class SocBase : MonoBehaviour
             // Descriptions are kept sorted by ascending points.
             achievementsDescriptions = incomingDescriptions.OrderBy(a => a.points).ToList();
 
-            foreach (IAchievementDescription b in achievementsDescriptions)
-                Debug.Log(b.points + " : " + b.achievedDescription);
+            foreach (IAchievementDescription description in achievementsDescriptions)
+                Debug.Log(description.points + " : " + description.achievedDescription);
         });
 
         Social.LoadAchievements((achievements) =>

@@ -10,8 +10,8 @@ public class UnityHelper : MonoBehaviour {
             AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             AndroidJavaObject contentResolver = currentActivity.Call <AndroidJavaObject>("getContentResolver");
-            AndroidJavaClass secureGlobal = new AndroidJavaClass("android.provider.Settings$Secure");
-            return secureGlobal.CallStatic<string>("getString", contentResolver, "android_id");
+            AndroidJavaClass secureSettings = new AndroidJavaClass("android.provider.Settings$Secure");
+            return secureSettings.CallStatic<string>("getString", contentResolver, "android_id");
         }
         catch (System.Exception e)
         {
